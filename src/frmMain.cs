@@ -143,10 +143,7 @@ namespace DXModInstall
             Process proc2;
             //备份data2.cpk
             if (!Directory.Exists(BakPath)) Directory.CreateDirectory(BakPath);
-            // The "hh" format is a 12-hour clock with no AM/PM marker, so backups made at 09:00
-            // and 21:00 on the same day get the same name, and the overwrite flag replaces the
-            // earlier one.
-            File.Copy(txtGamePath.Text + @"\data2.cpk", BakPath + @"\" + DateTime.Now.ToString("yyyy-MM-dd-hh.mm.ss") + @"_data2.bak", true);
+            File.Copy(txtGamePath.Text + @"\data2.cpk", BakPath + @"\" + DateTime.Now.ToString("yyyy-MM-dd-HH.mm.ss") + @"_data2.bak", true);
             //解包data2.cpk
             procinfo2 = new ProcessStartInfo();
             procinfo2.FileName = workfolder + @"\CPKPack.exe";
@@ -191,8 +188,7 @@ namespace DXModInstall
         }
 
         /// <summary>
-        /// Runs after DoWork ends, including when it throws. In that case "Completed!" is still
-        /// shown, because e.Error is not checked.
+        /// Runs after DoWork ends, including when it throws: then e.Error holds what it threw.
         /// </summary>
         private void bwInstall_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -201,7 +197,10 @@ namespace DXModInstall
             btnInstall.Enabled = true;
             lblProgress.Visible = false;
             pbProgress.Visible = false;
-            MessageBox.Show("Completed!", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            else
+                MessageBox.Show("Completed!", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void lblVersion_Click(object sender, EventArgs e)

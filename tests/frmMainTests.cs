@@ -147,6 +147,11 @@ namespace DXModInstall.Tests
         [Test]
         public void InstallPutsModIntoDataAndKeepsTimedBackup()
         {
+            // An afternoon clock, where a 12-hour backup name would differ from the time.
+            int offset = ((18 - DateTime.UtcNow.Hour) % 24 + 24) % 24;
+            if (offset > 14) offset -= 24;
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+            TimeZoneInfo.ClearCachedData();
             MakeGameAndMod();
             byte[] original = File.ReadAllBytes(dir + "/game/data2.cpk");
 
@@ -162,9 +167,24 @@ namespace DXModInstall.Tests
             Assert.AreEqual(1, backups.Length);
             string name = Path.GetFileName(backups[0]);
             StringAssert.EndsWith("_data2.bak", name);
+            DateTime made = DateTime.ParseExact(name.Substring(0, 19), "yyyy-MM-dd-HH.mm.ss", CultureInfo.InvariantCulture);
+            Assert.Less(Math.Abs((DateTime.Now - made).TotalMinutes), 1);
             CollectionAssert.AreEqual(original, File.ReadAllBytes(backups[0]));
             Assert.IsFalse(Directory.Exists(Path.GetTempPath() + "PRIRONO"));
             Assert.IsFalse(Directory.Exists(dir + "/game/DXModInstall"));
+            AssertButtonsEnabled();
+        }
+
+        [Test]
+        public void FailedInstallShowsErrorNotCompleted()
+        {
+            MakeGameAndMod();
+            File.WriteAllText(dir + "/BackFile", "a file where the backup folder belongs");
+
+            string[] box = MessageBoxOf(delegate { Click("btnInstall_Click"); });
+
+            Assert.AreEqual("Error", box[0]);
+            StringAssert.Contains("BackFile", box[1]);
             AssertButtonsEnabled();
         }
 
