@@ -41,7 +41,7 @@ namespace DXModInstall.Tests
             return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        private T Control<T>(string name)
+        private T Member<T>(string name)
         {
             return (T)Field(typeof(frmMain), form, name);
         }
@@ -115,21 +115,21 @@ namespace DXModInstall.Tests
             sevenZip.WorkingDirectory = dir + "/mod";
             sevenZip.UseShellExecute = false;
             Process.Start(sevenZip).WaitForExit();
-            Control<TextBox>("txtGamePath").Text = dir + "/game";
-            Control<TextBox>("txtModPath").Text = dir + "/mod.7z";
+            Member<TextBox>("txtGamePath").Text = dir + "/game";
+            Member<TextBox>("txtModPath").Text = dir + "/mod.7z";
         }
 
         private void AssertButtonsEnabled()
         {
-            Assert.IsTrue(Control<Button>("btnSelGamePath").Enabled && Control<Button>("btnSelMod").Enabled && Control<Button>("btnInstall").Enabled);
+            Assert.IsTrue(Member<Button>("btnSelGamePath").Enabled && Member<Button>("btnSelMod").Enabled && Member<Button>("btnInstall").Enabled);
         }
 
         [Test]
         public void StartShowsWindowAndSetsFolders()
         {
             Assert.IsTrue(form.Visible);
-            Assert.AreEqual(Path.GetTempPath() + "PRIRONO", Field(typeof(frmMain), form, "workfolder"));
-            Assert.AreEqual(dir + @"\BackFile", Field(typeof(frmMain), form, "BakPath"));
+            Assert.AreEqual(Path.GetTempPath() + "PRIRONO", Member<string>("workfolder"));
+            Assert.AreEqual(dir + @"\BackFile", Member<string>("BakPath"));
         }
 
         [Test]
@@ -140,8 +140,8 @@ namespace DXModInstall.Tests
             File.WriteAllText(dir + "/mod.7z", "");
             ChooseInDialog("btnSelGamePath_Click", dir + "/game/DBXV.exe");
             ChooseInDialog("btnSelMod_Click", dir + "/mod.7z");
-            Assert.AreEqual(dir + "/game", Control<TextBox>("txtGamePath").Text);
-            Assert.AreEqual(dir + "/mod.7z", Control<TextBox>("txtModPath").Text);
+            Assert.AreEqual(dir + "/game", Member<TextBox>("txtGamePath").Text);
+            Assert.AreEqual(dir + "/mod.7z", Member<TextBox>("txtModPath").Text);
         }
 
         [Test]
@@ -192,13 +192,13 @@ namespace DXModInstall.Tests
         public void InstallChecksItsInputFirst()
         {
             CollectionAssert.AreEqual(new[] { "Tips", "Please Choose Game Folder & Mod File!" }, MessageBoxOf(delegate { Click("btnInstall_Click"); }));
-            Assert.IsFalse(Control<BackgroundWorker>("bwInstall").IsBusy);
+            Assert.IsFalse(Member<BackgroundWorker>("bwInstall").IsBusy);
 
             File.WriteAllText(dir + "/mod.7z", "");
-            Control<TextBox>("txtGamePath").Text = dir;
-            Control<TextBox>("txtModPath").Text = dir + "/mod.7z";
+            Member<TextBox>("txtGamePath").Text = dir;
+            Member<TextBox>("txtModPath").Text = dir + "/mod.7z";
             CollectionAssert.AreEqual(new[] { "Error", "Can not be found file data2.cpk!" }, MessageBoxOf(delegate { Click("btnInstall_Click"); }));
-            Assert.IsFalse(Control<BackgroundWorker>("bwInstall").IsBusy);
+            Assert.IsFalse(Member<BackgroundWorker>("bwInstall").IsBusy);
         }
 
         [Test]
