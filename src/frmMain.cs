@@ -35,8 +35,8 @@ namespace DXModInstall
             if (ofdPath.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.txtGamePath.Text = Path.GetDirectoryName(ofdPath.FileName);
-                ofdPath.Dispose();
             }
+            ofdPath.Dispose();
 
         }
 
@@ -48,8 +48,8 @@ namespace DXModInstall
             if (ofdMod.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.txtModPath.Text = ofdMod.FileName;
-                ofdMod.Dispose();
             }
+            ofdMod.Dispose();
         }
 
         private void btnInstall_Click(object sender, EventArgs e)
@@ -75,13 +75,6 @@ namespace DXModInstall
 
                 if (CheckMsg == "")
                 {
-                    // The buttons stay disabled until RunWorkerCompleted, which stops a second
-                    // RunWorkerAsync call while the worker is busy.
-                    btnSelGamePath.Enabled = false;
-                    btnSelMod.Enabled = false;
-                    btnInstall.Enabled = false;
-                    lblProgress.Visible = true;
-                    pbProgress.Visible = true;
                     // Clears any DXModInstall folder left by an earlier run, so stale files are
                     // not packed into the new archive.
                     if (Directory.Exists(txtGamePath.Text + @"\DXModInstall"))
@@ -97,6 +90,13 @@ namespace DXModInstall
                     File.WriteAllBytes(workfolder + @"\7z.dll", DXModInstall.Properties.Resources.dll_7z);
                     File.WriteAllBytes(workfolder + @"\7z.exe", DXModInstall.Properties.Resources.exe_7z);
 
+                    // The buttons stay disabled until RunWorkerCompleted, which stops a second
+                    // RunWorkerAsync call while the worker is busy.
+                    btnSelGamePath.Enabled = false;
+                    btnSelMod.Enabled = false;
+                    btnInstall.Enabled = false;
+                    lblProgress.Visible = true;
+                    pbProgress.Visible = true;
                     bwInstall.RunWorkerAsync();
                     
                 }
@@ -113,7 +113,7 @@ namespace DXModInstall
 
         /// <summary>
         /// Blocks until 7z.exe exits, so callers can rely on the files being in place when it
-        /// returns.
+        /// returns; throws when 7z.exe fails.
         /// </summary>
         public void Unpack7Zip(string filename, string unpackpath)
         {
@@ -129,13 +129,14 @@ namespace DXModInstall
             process.StartInfo.UseShellExecute = false;
             process.Start();
             process.WaitForExit();
+            if (process.ExitCode != 0) throw new Exception("Unpack Mod File Failed!");
             process.Close();
         }
 
         /// <summary>
         /// Runs on the worker thread. The steps must stay in order: back up, unpack, extract the
-        /// mod over the unpacked files, repack, clean up. Each tool run blocks until the process
-        /// exits, and its exit code is not checked.
+        /// mod over the unpacked files, repack, clean up. Each tool run reads the tool's output and
+        /// blocks until the process exits; a failed run throws, which stops the steps after it.
         /// </summary>
         private void bwInstall_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -159,8 +160,9 @@ namespace DXModInstall
             proc2 = new Process();
             proc2.StartInfo = procinfo2;
             proc2.Start();
-
+            proc2.StandardOutput.ReadToEnd();
             proc2.WaitForExit();
+            if (proc2.ExitCode != 0) throw new Exception("Unpack data2.cpk Failed!");
             proc2.Close();
             //解压模组
             Unpack7Zip(txtModPath.Text, txtGamePath.Text + @"\DXModInstall");
@@ -179,8 +181,9 @@ namespace DXModInstall
             proc2 = new Process();
             proc2.StartInfo = procinfo2;
             proc2.Start();
-
+            proc2.StandardOutput.ReadToEnd();
             proc2.WaitForExit();
+            if (proc2.ExitCode != 0) throw new Exception("Repack data2.cpk Failed!");
             proc2.Close();
             //清理临时文件
             if (Directory.Exists(workfolder)) Directory.Delete(workfolder, true);

@@ -1,6 +1,6 @@
 // Stand-in for the CPK archive packing tool, which can't be had here. It takes the two forms that
 // bwInstall_DoWork calls; the CPK format itself can't be had either, so the files are kept in a
-// zip container in its place.
+// zip container in its place. Like a packing tool's progress, it prints each file it handles.
 //   CPKPack -x <archive> -d -o <folder>   unpacks every file of the archive into the folder
 //   CPKPack -r <folder> <archive>         packs every file under the folder into the archive
 using System;
@@ -20,11 +20,14 @@ static class CPKPack
                         string path = Path.Combine(args[4], entry.FullName);
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
                         entry.ExtractToFile(path, true);
+                        Console.WriteLine(path);
                     }
             return 0;
         }
         if (args.Length == 3 && args[0] == "-r")
         {
+            foreach (string file in Directory.GetFiles(args[1], "*", SearchOption.AllDirectories))
+                Console.WriteLine(file);
             File.Delete(args[2]);
             ZipFile.CreateFromDirectory(args[1], args[2]);
             return 0;

@@ -176,6 +176,20 @@ namespace DXModInstall.Tests
         }
 
         [Test]
+        public void InstallOfManyFilesEndsThoughTheToolPrintsMoreThanAPipeHolds()
+        {
+            Directory.CreateDirectory(dir + "/cpk/many");
+            for (int i = 0; i < 1000; i++)
+                File.WriteAllText(dir + "/cpk/many/" + i + new string('x', 60) + ".txt", "");
+            MakeGameAndMod();
+
+            CollectionAssert.AreEqual(new[] { "Tips", "Completed!" }, MessageBoxOf(delegate { Click("btnInstall_Click"); }));
+
+            using (ZipArchive data = ZipFile.OpenRead(dir + "/game/data2.cpk"))
+                Assert.AreEqual(1003, data.Entries.Count);
+        }
+
+        [Test]
         public void FailedInstallShowsErrorNotCompleted()
         {
             MakeGameAndMod();
